@@ -1,0 +1,6 @@
+namespace WebApplication2 {
+    
+    
+    public partial class About {
+    }
+}
