@@ -8,9 +8,9 @@ while (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; do port=$((port + 1)); don
 base=http://127.0.0.1:$port
 PORT=$port ./start.sh > test.log 2>&1 &
 server=$!
-trap 'kill $server; wait $server' EXIT
-for i in $(seq 120); do curl -sf -o /dev/null "$base/About.aspx" && break; sleep 1; done
 jar=$(mktemp)
+trap 'kill $server; wait $server; rm -f "$jar"' EXIT
+for i in $(seq 120); do curl -sf -o /dev/null "$base/About.aspx" && break; sleep 1; done
 pass=0 fail=0
 page=''
 
@@ -61,7 +61,7 @@ check "/About.aspx is not redirected" [ "$(curl -s -o /dev/null -w '%{http_code}
 
 # The view switcher: to the mobile view on Site.Mobile.Master and back.
 switch() { get "$(grep -o 'href="/__FriendlyUrls_SwitchView[^"]*"' <<<"$page" | cut -d'"' -f2)"; }
-get /Contact
+get /Contact.aspx
 switch
 check "switch to mobile view" eval 'has "<h2>Contact</h2>" && has form1 && has "Mobile view | " && has "Switch to Desktop"'
 switch
