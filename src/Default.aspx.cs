@@ -55,7 +55,7 @@ namespace WebApplication2
         /// </summary>
         public List<Employee> GetDataSource()
         {
-           var data = new List<Employee>()
+           return new List<Employee>()
             {
                  new Employee() { EmpId=1, EmpName="John OR Smith" },
                  new Employee() { EmpId=2, EmpName="Smith" },
@@ -67,7 +67,6 @@ namespace WebApplication2
                  new Employee() { EmpId=8, EmpName="John OR Michael" },
                 
             };
-            return data.ToList();
         }
 
         protected void RadGrid1_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
@@ -83,12 +82,9 @@ namespace WebApplication2
         {
 
             DataTable table = new DataTable();
-            System.Collections.Generic.List<object> list = new List<object>();
-            Type dataType = Type.GetType("System.String");
+            List<object> list = new List<object>();
 
-            var empObj = GetDataSource();
-
-            foreach (Employee obj in empObj)
+            foreach (Employee obj in GetDataSource())
             {
                 // Any field other than EmpId lists names.
                 if (field == "EmpId")
@@ -110,7 +106,7 @@ namespace WebApplication2
             // AND Smith, John OR Michael, John OR Smith, Michael, Smith.
             list.Sort();
 
-            table.Columns.Add(field, dataType);
+            table.Columns.Add(field, Type.GetType("System.String"));
             foreach (object value in list)
             {
                 table.Rows.Add(new object[] { value });
